@@ -1,0 +1,52 @@
+using MelmeVel;
+using UnityEngine;
+
+public class GameOverScene : MonoBehaviour {
+
+	public UILabel crystalLabel;
+	public UILabel distanceLabel;
+	public UILabel scoreLabel;
+	public UILabel highScoreLable;
+
+	/// <summary>
+	/// Inserts this run's score into the top-five table stored as highScore0 to highScore4, highest
+	/// first.
+	/// </summary>
+	public void OnEnable()
+	{
+		
+		bool flag = true;
+		int high;
+		for (int i = 0; i <5; i ++) {
+			string j = i.ToString();
+			if (!flag) {
+				break;
+			}else{
+				// Strict comparison, so a score equal to a stored entry is not inserted above it.
+				if (PlayerPrefs.GetInt ("highScore"+j, 0) < (int)Player.self.attribute.CurScore) {
+					high = (int)Player.self.attribute.CurScore;
+					// Shifts entries down starting from the bottom, so each one is copied before
+					// it is overwritten; the old fifth entry is dropped. With 50,40,30,20,10 and a
+					// score of 35, the table becomes 50,40,35,30,20.
+					for (int k = 4; k > i; k -- ){
+						int h = k-1;
+						string low = k.ToString();
+						string m = h.ToString();
+						int p = PlayerPrefs.GetInt ("highScore"+m, 0);
+						PlayerPrefs.SetInt("highScore"+low,p);
+					}
+					PlayerPrefs.SetInt("highScore"+j,high);
+					// Stops after the first insertion, so the score appears only once.
+					flag = false;
+				}
+				
+			}
+			
+		}
+		crystalLabel.text = "Crystal : " + Player.self.attribute.CurCoin;
+		distanceLabel.text = "Distance : " + (int)Player.self.attribute.CurDistance;
+		scoreLabel.text = "Score : " + (int)Player.self.attribute.CurScore;
+		highScoreLable.text = string.Empty + PlayerPrefs.GetInt ("highScore0", 0);
+		
+	}
+}

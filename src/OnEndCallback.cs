@@ -1,0 +1,4 @@
+/// <summary>
+/// Callback with no arguments, invoked when something ends.
+/// </summary>
+public delegate void OnEndCallback();

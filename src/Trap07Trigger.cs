@@ -1,0 +1,28 @@
+using UnityEngine;
+
+public class Trap07Trigger : MonoBehaviour
+{
+
+    /// <summary>
+    /// Armor turns a kill into a hurt.
+    /// </summary>
+    void OnTriggerEnter()
+    {
+
+        if (Player.self.m_playerState == PlayerState.dead)
+        {
+            return;
+        }
+        if (Player.self.invincibleLastTime > 0) return;
+
+        if (Player.self.attribute.Armor > 0)
+        {
+            Player.self.OnHurt();
+        }
+        else
+        {
+            Player.self.Dead(true);
+        }
+
+    }
+}

@@ -1,0 +1,22 @@
+using UnityEngine;
+
+/// <summary>
+/// Jumping or speeding both get past this trap.
+/// </summary>
+public class Trap11Trigger : MonoBehaviour {
+
+	void OnTriggerEnter() {
+    if (Player.self.doingJump || Player.self.accelerationLastTime > 0) {
+        return;
+    }
+    if (Player.self.m_playerState == PlayerState.dead) {
+      return;
+    }
+
+    if (Player.self.invincibleLastTime > 0) {
+      return;
+    }
+
+    Player.self.Dead(true);
+	}
+}
