@@ -72,12 +72,13 @@ public class CharacterPanel : MonoBehaviour {
     }
   }
   /// <summary>
-  /// Charges crystals and unlocks the character; the panel is not refreshed here.
+  /// Charges crystals, unlocks the character and refreshes the panel.
   /// </summary>
   void OnBuy() {
     if (characterDatas[curIdx].CanUnlock) {
       PersistValues.self.CryStal -= characterDatas[curIdx].price;
       CharacterItem.SetUnlockedById(characterDatas[curIdx].id);
+      ChangeCharacter();
     } else {
       PanelManager.me.ShowMoneyWarnPanelWithoutBuy();
     }

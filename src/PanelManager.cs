@@ -35,6 +35,8 @@ public class PanelManager : MonoBehaviour {
 	
 	public string toMainName;
 	public string toStoreName;
+	public string highScoreBoard;
+	public string richListBoard;
     
     [HideInInspector]
     public bool isAuthenticate;
@@ -96,16 +98,35 @@ public class PanelManager : MonoBehaviour {
         }
         Social.ShowAchievementsUI();
     }
+    /// <summary>
+    /// Reports only once signed in, like the two below.
+    /// </summary>
     public  void ReportHighScore(int score)
     {
+        if (isAuthenticate)
+        {
+            Social.ReportScore(score, highScoreBoard, result => { });
+        }
     }
     
     public  void ReportRichList(int money)
     {
+        if (isAuthenticate)
+        {
+            Social.ReportScore(money, richListBoard, result => { });
+        }
     }
     
+    /// <summary>
+    /// Marks the mission with that id complete.
+    /// </summary>
     public  void AchievementUnlock(string achievementId)
     {
+        MissionItem.SetCompleteById(achievementId);
+        if (isAuthenticate)
+        {
+            Social.ReportProgress(achievementId, 100, result => { });
+        }
     }
 	
 	/// <summary>

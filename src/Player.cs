@@ -1,14 +1,6 @@
 using UnityEngine;
 using System.Collections;
 
-public enum PlayerState
-{
-	normal,
-    idle,
-	pause,
-	dead,
-    
-}
 /// <summary>
 /// The runner moves each frame with a CharacterController. Gestures are stored for one frame, then
 /// used by the turn, jump, shift and slide steps.
@@ -292,8 +284,7 @@ public class Player : MonoBehaviour
         accelerationLastTime -= Time.deltaTime;
         invincibleLastTime -= Time.deltaTime;
         invincibleObj.SetActiveRecursively(invincibleLastTime > 0);
-        // The magnet effect follows the boost timer, not the magnet timer.
-        magnetObj.SetActiveRecursively(accelerationLastTime > 0);
+        magnetObj.SetActiveRecursively(magnetLastTime > 0);
 
         switch (curLevel)
         {
@@ -490,10 +481,9 @@ public class Player : MonoBehaviour
         }
         else
         {
-            // Distance and score both add the step times deltaTime, so their values are scaled by
-            // frame time.
-            attribute.CurDistance += distnace * Time.deltaTime;
-            attribute.CurScore += distnace * Time.deltaTime;
+            // Distance and score both add the step along the heading.
+            attribute.CurDistance += distnace;
+            attribute.CurScore += distnace;
             cantMoveCount = 0;
         }
         
@@ -579,8 +569,11 @@ public class Player : MonoBehaviour
             tr.position = reviveTrans.position;
             tr.rotation = reviveTrans.rotation;
         }
-        // After a revive the runner is invincible for 2 seconds.
+        // After a revive the runner is invincible for 2 seconds. It waits out the countdown paused,
+        // and a later death ends the run again.
         invincibleLastTime = 2;
+        m_playerState = PlayerState.pause;
+        panduanDead = true;
         m_forwardDirection = tr.forward;
         RunningPanel.self.Revive();
 	}
@@ -697,8 +690,7 @@ public class Player : MonoBehaviour
     }
     public void accelerateMode()
     {
-        // The boost time reads the invincibleLastTime table, indexed by the boost level.
-        accelerationLastTime = 9 + UpgradeItem.invincibleLastTime[UpgradeItem.GetLevelById("80002")];
+        accelerationLastTime = 9 + UpgradeItem.accelerationLastTime[UpgradeItem.GetLevelById("80002")];
     }
 	public void Restart()
 	{

@@ -66,8 +66,7 @@ public class RoadUtil : MonoBehaviour
 
     void recycle()
     {
-
-
+        this.objUtil.RecycleTrap();
     }
 
 

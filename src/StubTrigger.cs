@@ -23,9 +23,7 @@ public class StubTrigger : MonoBehaviour
         }
         startTime += Time.deltaTime * 5;
 
-        // The world position is fed in as the lerp source, but the result is written to the local
-        // position.
-        this.transform.localPosition = Vector3.Lerp(this.transform.position, targetPos, startTime);
+        this.transform.localPosition = Vector3.Lerp(this.transform.localPosition, targetPos, startTime);
 
     }
 

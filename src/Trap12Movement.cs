@@ -18,6 +18,7 @@ public class Trap12Movement : MonoBehaviour {
     {
       if (Player.self.m_playerState == PlayerState.dead) {
         monster.gameObject.SetActiveRecursively(false);
+        smoothfollow.self.m_ifMonsterCome = false;
         return;
       }
       if(!actived)
@@ -35,9 +36,15 @@ public class Trap12Movement : MonoBehaviour {
         actived = false;
         ani.Play("chr_monster_idle");
     }
+    // The camera shakes while the monster comes.
+    void OnDisable()
+    {
+        smoothfollow.self.m_ifMonsterCome = false;
+    }
     void OnTriggerEnter()
     {
         actived = true;
         ani.Play("chr_monster_run");
+        smoothfollow.self.m_ifMonsterCome = true;
     }
 }

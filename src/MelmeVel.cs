@@ -1,0 +1,4 @@
+// Ten scripts say `using MelmeVel;` and use no type of it.
+namespace MelmeVel
+{
+}
