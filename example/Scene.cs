@@ -392,7 +392,11 @@ public static class Scene
         GameObject river = Piece("forest_river", typeof(Trap07Util));
         Add<CameraTrigger>(Trigger(river, "stage", 10)).toLevel = 1;
         RenderUtil render = Add<RenderUtil>(Trigger(river, "fx", 20));
-        render.fxObjs = new[] { Hidden(river, "splash"), Hidden(river, "mist") };
+        render.fxObjs = new[] { new GameObject("Rain"), new GameObject("Mist") };
+        foreach (GameObject fx in render.fxObjs)
+        {
+            fx.SetActive(false);
+        }
 
         GameObject mountain = Piece("mountain_b", typeof(Trap12Util), typeof(Trap09Util));
         GameObject area = Child(mountain, "mountain", 0, 0, 45);
@@ -431,7 +435,7 @@ public static class Scene
         Hit<My_Trap03Trigger>(Prefab("hurdle"), null, 0, 2);
         Hit<JumpTrigger>(Prefab("low"), null, 0, 2);
         Add<SpineTrapControl>(Hit<Trap10Trigger>(Prefab("spine"), "spikes", 0, 3));
-        Add<StoneDoorControl>(Hit<Trap07Trigger>(Prefab("door"), "door", 0, 8));
+        Add<StoneDoorControl>(Hit<Trap07Trigger>(Prefab("door"), "door", 0, 8)).gameObject.SetActive(false);
         Add<SpineDoorControl>(Hit<Trap04Trigger>(Prefab("spinedoor"), "door", 0, 8));
         Add<RoundStoneControl>(Hit<Trap09Trigger>(Prefab("roundstone"), "stone", 2, 4));
         Hit<My_Trap15Trigger>(Prefab("beam"), null, 3, 4);
@@ -453,7 +457,8 @@ public static class Scene
         Box(boardSensor, V(0, 5, -15), V(30, 10, 4));
 
         GameObject stone = Prefab("stone");
-        GameObject rock = Child(stone, "rock", 0, 15, 0);
+        GameObject rock = Hidden(stone, "rock");
+        rock.transform.localPosition = V(0, 15, 0);
         Add<FallStoneControl>(rock);
         Add<Trap03Trigger>(rock);
         Box(rock, Vector3.zero, V(6, 6, 6));
@@ -490,17 +495,17 @@ public static class Scene
         BetaPanel beta = Add<BetaPanel>(Child(panels.mainPanel, "Beta"));
         beta.achievementObj = Child(beta.gameObject, "Achievements");
         beta.leaderboardObj = Child(beta.gameObject, "Leaderboard");
-        slide.rightPanels = Hidden(panel, "Right");
+        slide.rightPanels = Hidden(panel, "RightFrame");
         slide.backBookPanel = Hidden(panel, "Back");
         panels.backMessage = Button(slide.backBookPanel, "Button", ui, panels.toMainName).GetComponent<UIButtonMessage>();
 
-        panels.treasurePanel = Hidden(slide.rightPanels, "Treasure");
+        panels.treasurePanel = Hidden(panel, "Treasure");
         TreasureGrid grid = Add<TreasureGrid>(panels.treasurePanel);
         grid.treasures = persist.treasureItems;
         grid.treasureImages = Enumerable.Range(1, 30).Select(i =>
             Add<UISprite>(Child(Child(panels.treasurePanel, "item" + i.ToString("D2")), "treasure"))).ToList();
 
-        panels.missionPanel = Hidden(slide.rightPanels, "Mission");
+        panels.missionPanel = Hidden(panel, "Mission");
         foreach (MissionItem mission in persist.missionItems)
         {
             GameObject row = Child(panels.missionPanel, mission.id);
@@ -509,7 +514,7 @@ public static class Scene
             data.completeSprite = Add<UISprite>(Child(row, "done"));
         }
 
-        panels.scorePanel = Hidden(slide.rightPanels, "Score");
+        panels.scorePanel = Hidden(panel, "Score");
         ScorePanel score = Add<ScorePanel>(panels.scorePanel);
         score.maxScoreLabel = Label(panels.scorePanel, "MaxScore");
         score.maxCoinLabel = Label(panels.scorePanel, "MaxCoin");
@@ -518,7 +523,7 @@ public static class Scene
         score.totalDistanceLabel = Label(panels.scorePanel, "TotalDistance");
         score.totalPlayTime = Label(panels.scorePanel, "PlayCount");
 
-        panels.settingPanel = Hidden(slide.rightPanels, "Setting");
+        panels.settingPanel = Hidden(panel, "Setting");
         SoundOpen sound = Add<SoundOpen>(panels.settingPanel);
         sound.soundOpen = Add<UISprite>(Child(panels.settingPanel, "SoundOn"));
         sound.soundClose = Add<UISprite>(Child(panels.settingPanel, "SoundOff"));
@@ -590,7 +595,7 @@ public static class Scene
         running.scoreLabel = Label(panels.playPanel, "Score");
         running.distanceLabel = Label(panels.playPanel, "Distance");
         running.countDown = Child(panels.playPanel, "CountDown");
-        running.countDownLabel = Label(running.countDown, "Label");
+        running.countDownLabel = Label(panels.playPanel, "CountDownLabel");
 
         panels.failPanel = Hidden(ui, "Fail");
         FailPanel fail = Add<FailPanel>(panels.failPanel);
@@ -670,7 +675,7 @@ public static class Scene
         {
             GameObject role = Child(strip, "Role" + i, (i - 9) * -10000);
             RolesAttri attri = Add<RolesAttri>(role);
-            attri._id = "100" + i;
+            attri._id = (10000 + i).ToString();
             attri.price = (i - 8) * 1000;
             attri.money = roles.myRolesMoney[i] = Label(role, "Price");
             roles.myRolesLists[i] = role;

@@ -26,7 +26,8 @@ public class ObjectPool : MonoBehaviour
     }
 
     /// <summary>
-    /// The object is handed out active, so its children can be looked up at once.
+    /// The object is handed out active, so its children can be looked up at once; a trap's parts
+    /// wake when the trap place activates it where it goes.
     /// </summary>
     public GameObject getObject(string _tag)
     {
@@ -40,21 +41,29 @@ public class ObjectPool : MonoBehaviour
         {
             go = Instantiate(this.prefabByTag[_tag]);
         }
-        go.SetActiveRecursively(true);
+        go.SetActive(true);
         return go;
     }
 
     /// <summary>
-    /// A road piece first gives back what it holds, through its recycle delegate.
+    /// A road piece first gives back what it holds, through its recycle delegate, and keeps its
+    /// parts as they are; anything else is put away whole.
     /// </summary>
     public void addObject(GameObject go)
     {
         RoadUtil roadUtil = go.GetComponent<RoadUtil>();
-        if (roadUtil != null && roadUtil.m_recycleObjectDelegate != null)
+        if (roadUtil == null)
         {
-            roadUtil.m_recycleObjectDelegate();
+            go.SetActiveRecursively(false);
         }
-        go.SetActiveRecursively(false);
+        else
+        {
+            if (roadUtil.m_recycleObjectDelegate != null)
+            {
+                roadUtil.m_recycleObjectDelegate();
+            }
+            go.SetActive(false);
+        }
 
         Stack<GameObject> free;
         if (!this.pool.TryGetValue(go.tag, out free))

@@ -76,9 +76,9 @@ public abstract class GameTest
     /// <summary>
     /// A bare road piece from the pool, with nothing to pick up.
     /// </summary>
-    protected static ObjectUtil Road(float z)
+    protected static ObjectUtil Road(float z, string tag = "scene_connect")
     {
-        ObjectUtil road = Spawn("scene_connect", z).GetComponent<ObjectUtil>();
+        ObjectUtil road = Spawn(tag, z).GetComponent<ObjectUtil>();
         road.ShowCoins(false);
         road.ShowSkill(false);
         road.ShowTreasure(false);
@@ -130,12 +130,14 @@ public abstract class GameTest
     }
 
     /// <summary>
-    /// A copy from the pool, put on the road ahead of the runner at the start.
+    /// A copy from the pool, put on the road ahead of the runner at the start and activated there,
+    /// as a trap place does.
     /// </summary>
     protected static GameObject Spawn(string tag, float z, float y = 0)
     {
         GameObject go = ObjectPool.self.getObject(tag);
         go.transform.position = new Vector3(0, y, z);
+        go.SetActiveRecursively(true);
         return go;
     }
 

@@ -308,9 +308,12 @@ public class RunnerTests : GameTest
         Transform[] moving = { saw, spikes, door, spineDoor, stub, plank, rock, monster };
         Vector3[] places = System.Array.ConvertAll(moving, t => t.position);
         Quaternion[] turns = System.Array.ConvertAll(moving, t => t.rotation);
+        Transform sensor = stub.parent.FindChild("sensor");
+        float farthest = 0;
         Runner.invincibleLastTime = 1000;
         StartRun();
-        RunUntil(() => Z > 44);
+        RunUntil(() => (farthest = System.Math.Max(farthest, sensor.localPosition.magnitude)) < 0 || Z > 44);
+        Assert.InRange(farthest, 0.29f, 0.31f);
         Assert.True(smoothfollow.self.m_ifMonsterCome);
         Run(10);
         for (int i = 0; i < moving.Length; i++)
@@ -319,6 +322,8 @@ public class RunnerTests : GameTest
             Assert.True((moving[i].position - places[i]).magnitude > 0.1f || turned.magnitude > 0.05f, moving[i].name + " " + i);
         }
         Assert.True(rock.position.y < 14);
+        Assert.InRange(rock.position.z, 39.99f, 40.01f);
+        Assert.InRange((door.position - door.parent.position).magnitude, 0.1f, 35.01f);
         Assert.True(plank.position.x > -9.9f);
 
         GameObject spline = Spawn("forest_d", 400);

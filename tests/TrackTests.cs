@@ -158,6 +158,29 @@ public class TrackTests : GameTest
     }
 
     [Fact]
+    public void APieceShowsWhatItIsToldAndItsCoinsComeBack()
+    {
+        ObjectUtil piece = Spawn("forest_a", 200).GetComponent<ObjectUtil>();
+        piece.ShowSkill(true);
+        Assert.Single(piece.skills, skill => skill.activeSelf);
+        piece.ShowSkill(false);
+        Assert.DoesNotContain(piece.skills, skill => skill.activeSelf);
+        piece.ShowTreasure(false);
+        Assert.False(piece.treasure.activeSelf);
+        piece.ShowCoins(false);
+        Assert.False(piece.coins.activeSelf);
+
+        Transform coin = piece.coins.transform.GetChild(2);
+        Vector3 place = coin.localPosition;
+        piece.ShowCoins(true);
+        coin.position += Vector3.up * 7;
+        coin.gameObject.SetActiveRecursively(false);
+        piece.ShowCoins(true);
+        Assert.True(coin.gameObject.activeInHierarchy);
+        Near(place, coin.localPosition);
+    }
+
+    [Fact]
     public void SplinePassesThroughItsNodesByEndMode()
     {
         SplineController spline = new GameObject("path").AddComponent<SplineController>();
