@@ -19,13 +19,13 @@ public class MoveBoardControl : MonoBehaviour
 
     void Update()
     {
-        if (!actived)
+        if (!actived || Time.timeScale == 0)
         {
             return;
         }
 
         // Dividing by timeScale keeps the speed unchanged under slow motion; the lerp takes about
-        // 3.3 seconds (1 / 0.3). A timeScale of 0 divides by zero.
+        // 3.3 seconds (1 / 0.3).
         startTime += Time.deltaTime / Time.timeScale * 0.3f;
 
         this.transform.position = Vector3.Lerp(start.position, end.position, startTime);

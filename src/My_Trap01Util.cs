@@ -18,10 +18,6 @@ public class My_Trap01Util : MonoBehaviour {
 
     public void Init(string _tag)
     {
-        // The loop below writes slot 0 again, so whatever is taken here is no longer held by this
-        // array.
-        traps[0] = ObjectPool.self.getObject(_tag);
-        Debug.Log(traps[0].name);
         // Range(1, 3) gives 1 or 2, so the factor is -1 or +1 times shiftLength.
         float shiftDistance = (UnityEngine.Random.Range(1, 3) * 2 - 3) * shiftLength;
         for (int i = 0; i < len; ++i)

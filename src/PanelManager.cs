@@ -98,9 +98,6 @@ public class PanelManager : MonoBehaviour {
         }
         Social.ShowAchievementsUI();
     }
-    /// <summary>
-    /// Reports only once signed in, like the two below.
-    /// </summary>
     public  void ReportHighScore(int score)
     {
         if (isAuthenticate)
@@ -117,9 +114,6 @@ public class PanelManager : MonoBehaviour {
         }
     }
     
-    /// <summary>
-    /// Marks the mission with that id complete.
-    /// </summary>
     public  void AchievementUnlock(string achievementId)
     {
         MissionItem.SetCompleteById(achievementId);

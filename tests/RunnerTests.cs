@@ -335,6 +335,9 @@ public class RunnerTests : GameTest
         Vector3 on = carried.position;
         Run(10);
         Assert.True((carried.position - on).magnitude > 1);
+        Click("UI", "ShowPause");
+        Run(2);
+        Assert.False(float.IsNaN(plank.position.x));
     }
 
     [Fact]

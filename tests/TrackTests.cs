@@ -155,6 +155,16 @@ public class TrackTests : GameTest
         Assert.Same(piece, ObjectPool.self.getObject("forest_turn"));
         Assert.Same(trap, ObjectPool.self.getObject(trap.tag));
         Assert.NotSame(piece, ObjectPool.self.getObject("forest_turn"));
+
+        string[] stageTraps = RoadManager.self.level1traps;
+        RoadManager.self.level1traps = new[] { "barrier" };
+        GameObject shifting = Spawn("mountain_a", 300);
+        shifting.GetComponent<RoadUtil>().ShowTrap();
+        RoadManager.self.level1traps = stageTraps;
+        Run(1);
+        Assert.NotNull(Find("barrier(Clone)"));
+        ObjectPool.self.addObject(shifting);
+        Assert.Null(Find("barrier(Clone)"));
     }
 
     [Fact]

@@ -545,7 +545,6 @@ namespace UnityEngine
 
     public enum KeyCode
     {
-        None,
         A,
         D,
         F,
@@ -562,9 +561,7 @@ namespace UnityEngine
     {
         Began,
         Moved,
-        Stationary,
-        Ended,
-        Canceled
+        Ended
     }
 
     public struct Touch

@@ -233,14 +233,11 @@ namespace UnityEngine
 
     public sealed class LocalUser
     {
-        public bool authenticated { get; private set; }
-
         /// <summary>
         /// Signs in at once and calls back true.
         /// </summary>
         public void Authenticate(Action<bool> callback)
         {
-            authenticated = true;
             callback(true);
         }
     }
@@ -254,18 +251,12 @@ namespace UnityEngine
         static readonly SortedDictionary<string, long> scores = new SortedDictionary<string, long>();
         static readonly SortedDictionary<string, double> progress = new SortedDictionary<string, double>();
 
-        public static LocalUser localUser { get; private set; }
-
-        static Social()
-        {
-            localUser = new LocalUser();
-        }
+        public static LocalUser localUser { get; } = new LocalUser();
 
         internal static void Reset()
         {
             scores.Clear();
             progress.Clear();
-            localUser = new LocalUser();
         }
 
         public static void ReportScore(long score, string board, Action<bool> callback)

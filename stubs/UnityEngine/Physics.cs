@@ -30,6 +30,10 @@ namespace UnityEngine
             Quaternion r = t.rotation;
             Vector3[] axes = { r * Vector3.right, r * Vector3.up, r * Vector3.forward };
             Vector3 d = t.TransformPoint(center) - bodyCenter;
+            if (float.IsNaN(d.x + d.y + d.z))
+            {
+                return false;
+            }
             Vector3[] world = { Vector3.right, Vector3.up, Vector3.forward };
             List<Vector3> tests = new List<Vector3>(world.Concat(axes));
             foreach (Vector3 a in world)
