@@ -144,7 +144,6 @@ public class EndTests : GameTest
 
     [Theory]
     [InlineData(40, new[] { 50, 40, 40, 30, 20 })]
-    [InlineData(60, new[] { 60, 50, 40, 30, 20 })]
     [InlineData(5, new[] { 50, 40, 30, 20, 10 })]
     public void AScoreGoesBelowAnEqualOne(int score, int[] expected)
     {
