@@ -84,7 +84,7 @@ public static class Program
     /// A click as NGUI delivers it: the handler's message on the object that holds it. Hidden
     /// objects can't be clicked.
     /// </summary>
-    public static void Send(string path, string message, object argument)
+    static void Send(string path, string message, object argument)
     {
         GameObject target = GameObject.Find(path);
         if (target == null)
@@ -123,7 +123,7 @@ public static class Program
     /// <summary>
     /// The active panels, every active label with its path and text, and the runner.
     /// </summary>
-    public static void Show()
+    static void Show()
     {
         PanelManager panels = PanelManager.me;
         Console.WriteLine("panels: " + string.Join(", ", typeof(PanelManager).GetFields()

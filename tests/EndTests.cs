@@ -4,8 +4,6 @@ using Xunit;
 
 public class EndTests : GameTest
 {
-    static ModelControl Model { get { return Runner.rolesTrans[Player.my_Role].GetComponent<ModelControl>(); } }
-
     static bool Dead()
     {
         return Runner.m_playerState == PlayerState.dead;
@@ -110,6 +108,14 @@ public class EndTests : GameTest
         Assert.Equal(1, Time.timeScale);
     }
 
+    static void SetTable(params int[] scores)
+    {
+        for (int i = 0; i < scores.Length; i++)
+        {
+            PlayerPrefs.SetInt("highScore" + i, scores[i]);
+        }
+    }
+
     static int[] Table()
     {
         return Enumerable.Range(0, 5).Select(i => Prefs("highScore" + i)).ToArray();
@@ -118,11 +124,7 @@ public class EndTests : GameTest
     [Fact]
     public void GameOverPutsTheScoreIntoTheTopFiveAndRestarts()
     {
-        int[] table = { 50, 40, 30, 20, 10 };
-        for (int i = 0; i < 5; i++)
-        {
-            PlayerPrefs.SetInt("highScore" + i, table[i]);
-        }
+        SetTable(50, 40, 30, 20, 10);
         Runner.attribute.CurScore = 35;
         Click("UI", "ShowRanking");
         Assert.Equal(new[] { 50, 40, 35, 30, 20 }, Table());
@@ -147,11 +149,7 @@ public class EndTests : GameTest
     [InlineData(5, new[] { 50, 40, 30, 20, 10 })]
     public void AScoreGoesBelowAnEqualOne(int score, int[] expected)
     {
-        int[] table = { 50, 40, 30, 20, 10 };
-        for (int i = 0; i < 5; i++)
-        {
-            PlayerPrefs.SetInt("highScore" + i, table[i]);
-        }
+        SetTable(50, 40, 30, 20, 10);
         Runner.attribute.CurScore = score;
         Click("UI", "ShowRanking");
         Assert.Equal(expected, Table());

@@ -24,6 +24,10 @@ public abstract class GameTest
 
     protected static Player Runner { get { return Player.self; } }
 
+    protected static float Z { get { return Runner.transform.position.z; } }
+
+    protected static ModelControl Model { get { return Runner.rolesTrans[Player.my_Role].GetComponent<ModelControl>(); } }
+
     protected static void Run(int frames)
     {
         Engine.Run(frames);

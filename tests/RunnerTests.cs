@@ -3,10 +3,6 @@ using Xunit;
 
 public class RunnerTests : GameTest
 {
-    static float Z { get { return Runner.transform.position.z; } }
-
-    static ModelControl Model { get { return Runner.rolesTrans[Player.my_Role].GetComponent<ModelControl>(); } }
-
     static ObjectUtil Piece(string tag, int skill = -1, float z = 0)
     {
         ObjectUtil objects = Spawn(tag, z).GetComponent<ObjectUtil>();

@@ -6,8 +6,6 @@ using Xunit;
 
 public class WorldTests : GameTest
 {
-    static float Z { get { return Runner.transform.position.z; } }
-
     [Fact]
     public void ATreasurePickedUpShowsFirstOnTheTreasureScreen()
     {
@@ -203,7 +201,7 @@ public class WorldTests : GameTest
         river.skills[0].SetActiveRecursively(true);
         Transform[] spinning = { river.coins.transform.GetChild(0).GetChild(0), river.skills[0].transform, river.treasure.transform, Find("StartRoad/Sign").transform };
         Vector3[] facing = spinning.Select(t => t.rotation * Vector3.one).ToArray();
-        ModelControl model = Runner.rolesTrans[9].GetComponent<ModelControl>();
+        ModelControl model = Model;
         Run(10);
         Assert.All(Enumerable.Range(0, spinning.Length), i => Assert.True((spinning[i].rotation * Vector3.one - facing[i]).magnitude > 0.05f, spinning[i].name));
         Assert.True(model.book.activeSelf);

@@ -179,11 +179,6 @@ namespace UnityEngine
             Engine.Send(this, methodName, value, options == SendMessageOptions.RequireReceiver);
         }
 
-        public void SendMessage(string methodName, SendMessageOptions options)
-        {
-            SendMessage(methodName, null, options);
-        }
-
         /// <summary>
         /// By name, or by a path such as "Music/UI_buy"; a leading "/" starts at the roots. Active
         /// objects only.
