@@ -47,10 +47,14 @@ public class ObjectPool : MonoBehaviour
 
     /// <summary>
     /// A road piece first gives back what it holds, through its recycle delegate, and keeps its
-    /// parts as they are; anything else is put away whole.
+    /// parts as they are; anything else is put away whole. What is already put away stays so.
     /// </summary>
     public void addObject(GameObject go)
     {
+        if (!go.activeSelf)
+        {
+            return;
+        }
         RoadUtil roadUtil = go.GetComponent<RoadUtil>();
         if (roadUtil == null)
         {

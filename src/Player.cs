@@ -283,6 +283,14 @@ public class Player : MonoBehaviour
         magnetLastTime -= Time.deltaTime;
         accelerationLastTime -= Time.deltaTime;
         invincibleLastTime -= Time.deltaTime;
+        if (slowStopTime > 0)
+        {
+            slowStopTime -= Time.deltaTime;
+            if (slowStopTime <= 0)
+            {
+                RecoverGameTime();
+            }
+        }
         invincibleObj.SetActiveRecursively(invincibleLastTime > 0);
         magnetObj.SetActiveRecursively(magnetLastTime > 0);
 
@@ -345,6 +353,7 @@ public class Player : MonoBehaviour
             if (doingJump)
             {
                 quickFall = true;
+                m_jumpStopTime = -1;
                 m_gestureId = Gesture.none;
             }
         }
@@ -638,7 +647,6 @@ public class Player : MonoBehaviour
 	public void SlowGameTime()
 	{
 		Time.timeScale = 0.3f;
-		// slowStopTime is set here, but normal time only comes back through RecoverGameTime.
 		slowStopTime = 1;
 	}
     public void FastGameTime()
@@ -740,6 +748,7 @@ public class Player : MonoBehaviour
 	{
 		tr.position = initLocation;
 		tr.rotation = initRotation;
+		preLocation = initLocation;
 	}
 	public void SetModel(int index)
 	{

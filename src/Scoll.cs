@@ -58,8 +58,8 @@ public class Scoll : MonoBehaviour
         {
             Touch touch1 = Input.GetTouch(0);
 
-            // The swipe start is the last touch position before the touch ended; the start is
-            // cleared only when a gesture is sent.
+            // The swipe start is where the touch began; the start is cleared only when a gesture
+            // is sent.
             if (touch1.phase == TouchPhase.Ended && mouse!=Vector2.zero)
             {
 
@@ -102,7 +102,7 @@ public class Scoll : MonoBehaviour
                 
                 
             }
-            else
+            else if (touch1.phase == TouchPhase.Began)
             {
                 mouse =  touch1.position;
             }

@@ -95,6 +95,8 @@ public class RunnerTests : GameTest
         }
         Assert.True(fast < plain - 5, fast + " frames against " + plain);
         Assert.True(Runner.downLastTime <= 0);
+        Run(5);
+        Assert.InRange(Runner.transform.position.y, -0.01f, 0.01f);
 
         TurnAt(MapManager.self.streets[0], KeyCode.A);
         Key(KeyCode.D);
@@ -116,7 +118,7 @@ public class RunnerTests : GameTest
 
         Engine.Touch(new Vector2(100, 100), new Vector2(100, 104), new Vector2(100, 113));
         Run(5);
-        Assert.False(Runner.doingJump);
+        Assert.True(Runner.doingJump);
 
         StreetUtil street = MapManager.self.streets[0];
         RunUntil(() => street.transform.InverseTransformPoint(Runner.transform.position).z > 4);

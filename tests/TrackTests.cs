@@ -42,6 +42,15 @@ public class TrackTests : GameTest
         Assert.Equal("" + (int)Runner.attribute.CurScore, Text("UI/Play/Score"));
         Run(1);
         Assert.NotEqual("Distance : " + (int)Runner.attribute.CurDistance, Text("UI/Play/Distance"));
+
+        Runner.invincibleLastTime = 1000;
+        TurnAt(MapManager.self.streets[0], KeyCode.A);
+        TurnAt(MapManager.self.streets[1], KeyCode.A);
+        Assert.True(RunUntil(() => Z < -20, 60));
+        Click("UI", "ShowPause");
+        Click("UI/Pause", "IRestart");
+        Run(3);
+        Assert.InRange(Runner.attribute.CurDistance, Z - 2, Z);
     }
 
     [Fact]
@@ -66,10 +75,12 @@ public class TrackTests : GameTest
         Near(streets[1].GetEndLocation(), streets[2].myRoadUtil.m_start.position);
         Assert.True(Pieces(streets[1], 2).All(piece => piece.activeSelf));
 
+        TurnAt(streets[2], KeyCode.A);
         Click("UI", "ShowPause");
         Click("UI/Pause", "IShowMenu");
         Assert.True(Runner.startRoad.gameObject.activeSelf);
         Assert.Empty(Pieces(streets[1], 2));
+        Assert.All(Private<Dictionary<string, Stack<GameObject>>>(ObjectPool.self, "pool").Values, free => Assert.Equal(free.Distinct().Count(), free.Count));
     }
 
     [Fact]

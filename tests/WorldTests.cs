@@ -93,9 +93,11 @@ public class WorldTests : GameTest
         Click("UI/Panel/Main/Beta", "ClickFast");
         Assert.Equal(0.3f, Runner.accelerationLastTime);
 
+        Backstretch(2);
         Key(KeyCode.F);
+        Run(30);
         Assert.Equal(0.3f, Time.timeScale);
-        Runner.RecoverGameTime();
+        Assert.True(RunUntil(() => Time.timeScale == 1, 90));
         Key(KeyCode.P);
         Assert.InRange(Runner.accelerationLastTime, 0.9f, 1);
         PlayerPrefs.SetInt("80001_level", 3);
