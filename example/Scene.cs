@@ -529,7 +529,7 @@ public static class Scene
         sound.soundClose = Add<UISprite>(Child(panels.settingPanel, "SoundOff"));
         Add<OptionsPanel>(panels.settingPanel);
 
-        panels.storePanel = Hidden(ui, "Store");
+        panels.storePanel = Hidden(panel, "Store");
         Add<MyStorePael>(panels.storePanel).money = Label(panels.storePanel, "Crystal");
         Add<StorePanel>(panels.storePanel);
 

@@ -64,12 +64,9 @@ public class CharacterPanel : MonoBehaviour {
     } else {
       buyObj.SetActiveRecursively(true);
       unlockedObj.SetActiveRecursively(false);
-
-      // Name and price are written only for locked characters; unlocked ones keep the old label
-      // text.
-      nameLabel.text = string.Empty + characterDatas[curIdx].name;
-      priceLabel.text = string.Empty + characterDatas[curIdx].price;
     }
+    nameLabel.text = string.Empty + characterDatas[curIdx].name;
+    priceLabel.text = string.Empty + characterDatas[curIdx].price;
   }
   /// <summary>
   /// Charges crystals, unlocks the character and refreshes the panel.

@@ -54,8 +54,8 @@ public class PanelInOut : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Reverse slide; hides the right panels and back panel only after the slide ends, so they stay
-	/// visible during it.
+	/// Reverse slide; hides the side screens and back panel only after the slide ends, so they stay
+	/// visible during it, and leaves the left panels shown.
 	/// </summary>
 	IEnumerator ExecuteMoveRight(){
 		startTime = 0;
@@ -64,7 +64,7 @@ public class PanelInOut : MonoBehaviour {
 			transform.position = Vector3.Lerp (left.position,right.position,startTime);
 			yield return 1;
 		}
-		rightPanels.SetActiveRecursively (false);
-		backBookPanel.SetActiveRecursively (false);
+		DisablePanels ();
+		leftPanels.SetActiveRecursively (true);
 	}
 }

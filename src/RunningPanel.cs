@@ -69,6 +69,7 @@ public class RunningPanel : MonoBehaviour {
 			yield return 1;
 		}
 		countDown.active = false;
+		countDownLabel.gameObject.active = false;
 		Time.timeScale=1f;
 	}
 

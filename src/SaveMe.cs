@@ -36,7 +36,7 @@ public class SaveMe : MonoBehaviour
         scoreLabel.text = string.Empty + (int) Player.self.attribute.CurScore;
         // Time is frozen while the panel is open, so the countdown uses real time.
         Time.timeScale = 0;
-        restartCost.text = "10000";
+        restartCost.text = string.Empty + restartMoney;
 
         StartCoroutine(SelfSaveMe());
     }

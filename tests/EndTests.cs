@@ -80,6 +80,7 @@ public class EndTests : GameTest
         Assert.Equal(0, Time.timeScale);
         Run(1);
         Assert.Equal("8", Text("UI/Fail/SaveMe/Count"));
+        Assert.Equal("500", Text("UI/Fail/SaveMe/Cost"));
         Run(44);
         Assert.Equal("7", Text("UI/Fail/SaveMe/Count"));
         PersistValues.self.CryStal = 600;
@@ -177,6 +178,7 @@ public class EndTests : GameTest
         Assert.Equal(0, Time.timeScale);
         Assert.True(RunUntil(() => Time.timeScale == 1, 40));
         Assert.Null(Find("UI/Play/CountDown"));
+        Assert.Null(Find("UI/Play/CountDownLabel"));
         Run(5);
         Assert.True(Runner.transform.position.z > at.z + 5);
 

@@ -25,19 +25,21 @@ public class MenuTests : GameTest
         Near(Find("UI/RightAnchor").transform.position, panel.position);
         Assert.NotNull(Find("UI/Panel/Main"));
         Assert.Null(Find("UI/Panel/Back"));
+        Assert.Null(Find("UI/Panel/Treasure"));
 
         Click("UI", "ClickStore");
         Run(10);
         Click("UI", "ShowCharacterPanel");
-        Assert.Null(Find("UI/Store"));
+        Assert.Null(Find("UI/Panel/Store"));
         Assert.Equal("BackToStore", PanelManager.me.backMessage.functionName);
         Click("UI/Panel/Back/Button", "OnClick");
-        Assert.NotNull(Find("UI/Store"));
+        Assert.NotNull(Find("UI/Panel/Store"));
         Assert.Null(Find("UI/Character"));
         Assert.Equal("ClickBack", PanelManager.me.backMessage.functionName);
         Click("UI/Panel/Back/Button", "OnClick");
         Run(10);
         Assert.NotNull(Find("UI/Panel/Main"));
+        Assert.Null(Find("UI/Panel/Store"));
 
         Click("UI", "ClickStart");
         Click("UI", "PlayToChoose");
@@ -67,6 +69,13 @@ public class MenuTests : GameTest
         Click("UI", "ClickScore");
         Assert.Equal(new[] { "10", "11", "12", "13", "14", "15" },
             new[] { "MaxScore", "MaxCoin", "MaxDistance", "TotalCoin", "TotalDistance", "PlayCount" }.Select(l => Text("UI/Panel/Score/" + l)));
+
+        Click("UI/Panel/Back/Button", "OnClick");
+        Run(10);
+        StartRun();
+        Assert.True(RunUntil(() => Find("UI/Fail") != null));
+        Click("UI", "ClickScore");
+        Assert.Equal("16", Text("UI/Panel/Score/PlayCount"));
     }
 
     [Fact]
@@ -109,7 +118,7 @@ public class MenuTests : GameTest
         Assert.Equal("1", Text("UI/Skill/20006/Amount"));
         Click("UI", "BackToStore");
         Run(1);
-        Assert.Equal("1700", Text("UI/Store/Crystal"));
+        Assert.Equal("1700", Text("UI/Panel/Store/Crystal"));
 
         Click("UI", "ShowUpgradesPanel");
         Assert.Equal("500", Text("UI/Upgrades/80000/Price"));
@@ -126,6 +135,12 @@ public class MenuTests : GameTest
         Assert.Null(Find("UI/MoneyWarnNoBuy"));
         Assert.NotNull(Find("UI/BuyCoin"));
         Assert.Null(Find("UI/Upgrades"));
+
+        Click("UI", "ShowSkillsPanel");
+        Crystals = 100;
+        Click("UI/Skill/20006/Buy", "OnClick");
+        Click("UI/MoneyWarnNoBuy", "GetCrystal");
+        Assert.Null(Find("UI/Skill"));
     }
 
     [Fact]
@@ -148,6 +163,7 @@ public class MenuTests : GameTest
     {
         Crystals = 5000;
         Click("UI", "ShowCharacterPanel");
+        Assert.Equal("Runner", Text("UI/Character/Name"));
         Assert.NotNull(Find("UI/Character/Unlocked"));
         Assert.Null(Find("UI/Character/Buy"));
         Assert.Null(Find("UI/Character/Prev"));
@@ -166,6 +182,8 @@ public class MenuTests : GameTest
         Click("UI/Character/Buy", "OnClick");
         Assert.Equal(2000, Crystals);
         Assert.NotNull(Find("UI/MoneyWarnNoBuy"));
+        Click("UI/Character/Prev", "OnClick");
+        Assert.Equal(new[] { "Ninja", "3000" }, new[] { Text("UI/Character/Name"), Text("UI/Character/Price") });
 
         Click("UI", "BackToStore");
         Click("UI", "ShowCharacterPanel");
