@@ -6,9 +6,10 @@
 //   swipe up|down|left|right a one-finger swipe
 //   tilt X                   the device's tilt, held until changed
 //   send PATH MESSAGE [ARG]  a click: the message to the object at that path, e.g. send UI ClickStart
-//   show                     what the screen shows
+//   show                     what the screen shows, and what lies ahead
 //   quit
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
@@ -17,6 +18,9 @@ using UnityEngine;
 
 public static class Program
 {
+    static readonly Type[] pickups = {
+        typeof(Item01Trigger), typeof(MagnetTrigger), typeof(InvincibleTrigger), typeof(Accalarate_Util), typeof(Item02Trigger), typeof(TreasureTrigger) };
+
     public static void Main()
     {
         Engine.UsePrefsFile(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), ".runner-prefs"));
@@ -121,7 +125,7 @@ public static class Program
     }
 
     /// <summary>
-    /// The active panels, every active label with its path and text, and the runner.
+    /// The active panels, every active label with its path and text, the runner and what lies ahead.
     /// </summary>
     static void Show()
     {
@@ -141,5 +145,44 @@ public static class Program
             "runner: {0} at {1} heading {2}, distance {3}, score {4}, coins {5}, crystals {6}, stage {7}",
             player.m_playerState, player.transform.position, player.GetForwardDirection(), (int)player.attribute.CurDistance,
             (int)player.attribute.CurScore, player.attribute.CurCoin, PersistValues.self.CryStal, RoadManager.self.m_curLevel));
+        Console.WriteLine(Ahead(player));
+    }
+
+    /// <summary>
+    /// What the renderer would show on the runner's way: each trap (by its tag, at its nearest
+    /// part), pickup, turn box, wall and end marker whose box is within 60 ahead, nearest first,
+    /// with its offset to the side. Parts not yet woken are not shown.
+    /// </summary>
+    static string Ahead(Player player)
+    {
+        Vector3 forward = player.GetForwardDirection();
+        Vector3 right = Vector3.Cross(Vector3.up, forward);
+        string[] traps = RoadManager.self.level1traps.Concat(RoadManager.self.level2traps).Concat(RoadManager.self.level3traps).ToArray();
+        List<Collider> colliders = (List<Collider>)typeof(Engine).GetField("colliders", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+        Dictionary<object, Tuple<float, float, string>> seen = new Dictionary<object, Tuple<float, float, string>>();
+        foreach (BoxCollider box in colliders.OfType<BoxCollider>().Where(b => b.enabled && b.gameObject.activeInHierarchy && b.name != "sensor"))
+        {
+            Transform root = box.transform;
+            while (root.parent != null)
+            {
+                root = root.parent;
+            }
+            MonoBehaviour behaviour = box.GetComponent<MonoBehaviour>();
+            bool trap = traps.Contains(root.tag);
+            if (!trap && !(behaviour != null && pickups.Contains(behaviour.GetType())) && !box.CompareTag("turn box") && !box.CompareTag("end") && box.name != "wall")
+            {
+                continue;
+            }
+            Vector3 to = box.transform.TransformPoint(box.center) - player.transform.position;
+            float ahead = Vector3.Dot(to, forward);
+            float side = Vector3.Dot(to, right);
+            object key = trap ? (object)root : box;
+            if (ahead > 0 && ahead <= 60 && Math.Abs(side) < 40 && (!seen.ContainsKey(key) || ahead < seen[key].Item1))
+            {
+                seen[key] = Tuple.Create(ahead, side, trap ? root.tag : box.name);
+            }
+        }
+        return "ahead: " + string.Join(", ", seen.Values.OrderBy(t => t.Item1).Select(t => t.Item3 + " " + Math.Round(t.Item1)
+            + (Math.Round(t.Item2) == 0 ? "" : (t.Item2 < 0 ? " left " : " right ") + Math.Round(Math.Abs(t.Item2)))));
     }
 }

@@ -428,7 +428,7 @@ public static class Scene
     {
         Hit<Trap01Trigger>(Prefab("log"), null, 0, 3);
         Hit<Trap08Trigger>(Prefab("bar"), null, 0, 3);
-        Add<SawControl>(Hit<Trap05Trigger>(Prefab("saw"), "blade", 0, 6));
+        Add<SawControl>(Hit<Trap05Trigger>(Child(Prefab("saw"), "blade", 0, 3), null, -3, 6));
         Hit<My_Trap01Trigger>(Prefab("fence"), null, 0, 3);
         Hit<My_Trap05Trigger>(Prefab("net"), null, 3, 4);
         Hit<DuShi>(Prefab("poison"), null, 0, 1);
