@@ -13,6 +13,6 @@ public class JBaround : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		transform.RotateAround(transform.localPosition,Vector3.up,jbRound*Time.deltaTime);
+		transform.RotateAround(transform.position,Vector3.up,jbRound*Time.deltaTime);
 	}
 }

@@ -30,6 +30,7 @@ public class PanelInOut : MonoBehaviour {
 	}
 
 	void MoveLeft(){
+		StopAllCoroutines ();
 		StartCoroutine (ExecuteMoveLeft ());
 	}
 
@@ -50,6 +51,7 @@ public class PanelInOut : MonoBehaviour {
 		leftPanels.SetActiveRecursively (false);
 	}
 	void MoveRight(){
+		StopAllCoroutines ();
 		StartCoroutine (ExecuteMoveRight ());
 	}
 	

@@ -166,9 +166,8 @@ public class Player : MonoBehaviour
             moveDirection.z = m_moveSpeed * playTime;
             if (curLevel == 2)
             {
-                // Level 2 takes 20 off the speed; at a base of 15 this makes the forward speed
-                // negative.
-                moveDirection.z -= 20;
+                // Level 2 takes 20 off the speed, but never goes below the idle speed.
+                moveDirection.z = Mathf.Max(moveDirection.z - 20, m_moveSpeed * 0.4f);
             }
             if (m_playerState == PlayerState.normal)
             {
@@ -398,7 +397,7 @@ public class Player : MonoBehaviour
 
             turnDirection = -1;
             // A left or right swipe stays valid for 0.1 s, and is used only if a turn box has set
-            // turnType in that time.
+            // a turnType allowing that side in that time.
             turnDelayTime = 0.1f;
 
         }
@@ -418,7 +417,7 @@ public class Player : MonoBehaviour
         {
             turnDirection = 0;
         }
-        if (turnDirection != 0 && turnType != TurnType.none)
+        if (turnDirection != 0 && (turnType == TurnType.both || turnType == (turnDirection < 0 ? TurnType.left : TurnType.right)))
         {
                 // The new heading is a right angle to the runner's current facing, and turnType is
                 // cleared so that one junction allows one turn.
@@ -718,6 +717,7 @@ public class Player : MonoBehaviour
         playTime = 1;
         accelerationLastTime = -1;
         magnetLastTime = -1;
+        invincibleLastTime = -1;
         doingJumpTime = -1;
         m_jumpStopTime = -1;
         downLastTime = -1;

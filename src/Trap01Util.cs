@@ -26,7 +26,7 @@ public class Trap01Util : MonoBehaviour
         // The raise is applied before the rotation, so it is always along world up.
         if (UnityEngine.Random.Range(0, 100) < 50)
         {
-            Trap01Trigger t = trap.GetComponentInChildren<Trap01Trigger>();
+            Trap01Trigger t = trap.GetComponentInChildren<Trap01Trigger>(true);
             if (t != null)
             {
                 t.SetHigh(true);

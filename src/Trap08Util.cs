@@ -26,7 +26,7 @@ public class Trap08Util : MonoBehaviour {
     //是否是高空撞
     if(UnityEngine.Random.Range(0, 100) < 50)
     {
-        var triger08 = trap.GetComponentInChildren<Trap08Trigger>();
+        var triger08 = trap.GetComponentInChildren<Trap08Trigger>(true);
         if(triger08 != null)
         {
             triger08.SetHigh(true);

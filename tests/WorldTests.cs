@@ -74,6 +74,10 @@ public class WorldTests : GameTest
         float z = Z;
         Run(3);
         Assert.InRange(Z - z, 2 * 0.95f, 2 * 1.05f);
+        Runner.m_moveSpeed = 15;
+        z = Z;
+        Run(3);
+        Assert.True(Z > z);
 
         smoothfollow.self.m_ifMonsterCome = true;
         float[] offsets = Enumerable.Range(0, 10).Select(i => { Run(1); return camera.position.y - head.position.y - 8; }).ToArray();
@@ -204,7 +208,13 @@ public class WorldTests : GameTest
         Transform[] spinning = { river.coins.transform.GetChild(0).GetChild(0), river.skills[0].transform, river.treasure.transform, Find("StartRoad/Sign").transform };
         Vector3[] facing = spinning.Select(t => t.rotation * Vector3.one).ToArray();
         ModelControl model = Model;
+        Transform sign = spinning[3];
+        GameObject post = new GameObject("Post");
+        post.transform.position = new Vector3(5, 0, 30);
+        sign.parent = post.transform;
+        Vector3 signAt = sign.position;
         Run(10);
+        Near(signAt, sign.position);
         Assert.All(Enumerable.Range(0, spinning.Length), i => Assert.True((spinning[i].rotation * Vector3.one - facing[i]).magnitude > 0.05f, spinning[i].name));
         Assert.True(model.book.activeSelf);
         Assert.True(Find("Sphere003").renderer.material.GetTextureOffset("_MainTex").y > 0);

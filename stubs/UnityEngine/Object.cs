@@ -123,9 +123,9 @@ namespace UnityEngine
             return default(T);
         }
 
-        public T GetComponentInChildren<T>()
+        public T GetComponentInChildren<T>(bool includeInactive = false)
         {
-            if (activeInHierarchy)
+            if (activeInHierarchy || includeInactive)
             {
                 T found = GetComponent<T>();
                 if (found != null)
@@ -135,7 +135,7 @@ namespace UnityEngine
             }
             foreach (Transform child in transform.children)
             {
-                T found = child.gameObject.GetComponentInChildren<T>();
+                T found = child.gameObject.GetComponentInChildren<T>(includeInactive);
                 if (found != null)
                 {
                     return found;
@@ -220,7 +220,7 @@ namespace UnityEngine
         public Animation animation { get { return GetComponent<Animation>(); } }
 
         public T GetComponent<T>() { return go.GetComponent<T>(); }
-        public T GetComponentInChildren<T>() { return go.GetComponentInChildren<T>(); }
+        public T GetComponentInChildren<T>(bool includeInactive = false) { return go.GetComponentInChildren<T>(includeInactive); }
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return go.GetComponentsInChildren<T>(includeInactive); }
         public bool CompareTag(string tag) { return go.CompareTag(tag); }
 
