@@ -97,7 +97,7 @@ public class Player : MonoBehaviour
     [HideInInspector]
     public Vector3 hitNormal;
     Vector3 preLocation;
-    bool panduanDead = true;
+    bool canExecuteDeath = true;
     int cantMoveCount;
     /// <summary>
     /// This index picks the model from rolesTrans in Awake, so it has to be set before the scene
@@ -126,12 +126,12 @@ public class Player : MonoBehaviour
     {
         if (m_playerState == PlayerState.dead)
         {
-            // ExecuteDeath starts once, about one second after death; panduanDead stops it from
-            // starting again.
-            if (timeAfterDead >= 1&&panduanDead)
+            // ExecuteDeath starts once, about one second after death; canExecuteDeath stops it
+            // from starting again.
+            if (timeAfterDead >= 1&&canExecuteDeath)
             {
                 StartCoroutine(ExecuteDeath());
-                panduanDead = false;
+                canExecuteDeath = false;
             }
             timeAfterDead += Time.deltaTime;
 
@@ -477,8 +477,8 @@ public class Player : MonoBehaviour
         
         // Only movement along the facing direction counts. Three frames in a row under 0.1 units
         // count as blocked and the runner dies from hitting a wall.
-        float distnace = Vector3.Dot(tr.forward, moveVector);
-        if (distnace < 0.1f)
+        float distance = Vector3.Dot(tr.forward, moveVector);
+        if (distance < 0.1f)
         {
             cantMoveCount++;
             if (cantMoveCount >= 3)
@@ -490,8 +490,8 @@ public class Player : MonoBehaviour
         else
         {
             // Distance and score both add the step along the heading.
-            attribute.CurDistance += distnace;
-            attribute.CurScore += distnace;
+            attribute.CurDistance += distance;
+            attribute.CurScore += distance;
             cantMoveCount = 0;
         }
         
@@ -581,7 +581,7 @@ public class Player : MonoBehaviour
         // and a later death ends the run again.
         invincibleLastTime = 2;
         m_playerState = PlayerState.pause;
-        panduanDead = true;
+        canExecuteDeath = true;
         m_forwardDirection = tr.forward;
         RunningPanel.self.Revive();
 	}
@@ -710,7 +710,7 @@ public class Player : MonoBehaviour
     public void Init()
     {
         Debug.Log(my_Role);
-        panduanDead = true;
+        canExecuteDeath = true;
         timeAfterDead = 0;
         Time.timeScale = 1;
         curLevel = 1;
@@ -784,14 +784,14 @@ public class Player : MonoBehaviour
         return Player.self.transform;
     }
 
-    public void fuhuo()
+    public void Revived()
     {
-        panduanDead = true;
+        canExecuteDeath = true;
         Player.self.SetGestureId(Gesture.up);
     }
 
-    public void SetMyRole(int fxcxz)
+    public void SetMyRole(int role)
     {
-        my_Role = fxcxz;
+        my_Role = role;
     }
 }

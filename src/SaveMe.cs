@@ -11,7 +11,7 @@ using UnityEngine.SceneManagement;
 public class SaveMe : MonoBehaviour
 {
     public UILabel deathCount;
-    private int a;
+    private int rescueSeconds;
 
     public UILabel crystalLabel;
     public UILabel distanceLabel;
@@ -23,14 +23,14 @@ public class SaveMe : MonoBehaviour
     public PanelManager myMenu;
     public int restartMoney;
 
-    float resuseTime = 8f;
+    float rescueTime = 8f;
 
 
     void OnEnable()
     {
         // The countdown uses whole seconds.
-        a = (int) resuseTime;
-        deathCount.text = string.Empty + a;
+        rescueSeconds = (int) rescueTime;
+        deathCount.text = string.Empty + rescueSeconds;
         crystalLabel.text = string.Empty + Player.self.attribute.CurCoin;
         distanceLabel.text = string.Empty + (int) Player.self.attribute.CurDistance;
         scoreLabel.text = string.Empty + (int) Player.self.attribute.CurScore;
@@ -48,7 +48,7 @@ public class SaveMe : MonoBehaviour
         myMenu.NoBeenSaved();
 
         // The deadline is measured in real time because timeScale is 0.
-        float time = Time.realtimeSinceStartup + a;
+        float time = Time.realtimeSinceStartup + rescueSeconds;
         while ((time - Time.realtimeSinceStartup) >= 0)
         {
             if (!myMenu.GetSaved())
@@ -82,7 +82,7 @@ public class SaveMe : MonoBehaviour
                     
 
 
-                    Player.self.fuhuo();
+                    Player.self.Revived();
                     yield break;
                 }
                 else
