@@ -86,7 +86,7 @@ public class ChooseRole : MonoBehaviour {
         }
     }
     
-	public string abc;
+	public string boughtRoleId;
 	/// <summary>
 	/// Purchases are tracked per role in PlayerPrefs under "&lt;_id&gt;_unlocked", where 1 means
 	/// owned.
@@ -107,7 +107,7 @@ public class ChooseRole : MonoBehaviour {
         if (PersistValues.self.CryStal >= myRolesLists[role].GetComponent<RolesAttri>().price && unLock == 0)
         {
             PersistValues.self.CryStal -= myRolesLists[role].GetComponent<RolesAttri>().price;
-            abc = myRolesLists[role].GetComponent<RolesAttri>()._id;
+            boughtRoleId = myRolesLists[role].GetComponent<RolesAttri>()._id;
 			PlayerPrefs.SetInt(myRolesLists[role].GetComponent<RolesAttri>()._id+"_unlocked",1);
         }
 		// Reached for owned roles and for fresh purchases.

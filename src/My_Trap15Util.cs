@@ -19,18 +19,18 @@ public class My_Trap15Util : MonoBehaviour
     public void Init(string _tag)
     {
         // Range(1, 3) returns 1 or 2, so the factor is -1 or +1, and the offset is ±shiftLength.
-        float ran = (UnityEngine.Random.Range(1, 3) * 2 - 3) * shiftLength;
+        float shiftDistance = (UnityEngine.Random.Range(1, 3) * 2 - 3) * shiftLength;
 
         for (int i = 0; i < len; i++)
         {
             Debug.Log(i);
             traps[i] = ObjectPool.self.getObject(_tag);
-            traps[i].transform.position = positions[i].position + positions[i].right * ran;
+            traps[i].transform.position = positions[i].position + positions[i].right * shiftDistance;
             traps[i].transform.rotation = positions[i].rotation;
             traps[i].SetActiveRecursively(true);
 
             // Flipping the sign places consecutive traps on alternate sides.
-            ran = -ran;
+            shiftDistance = -shiftDistance;
         }
     }
 

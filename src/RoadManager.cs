@@ -58,7 +58,7 @@ public class RoadManager : MonoBehaviour
     public int m_preLevel;
 
     private int coinCount;
-    private int skilCount;
+    private int skillCount;
 
     private bool canPutTreasure;
     private bool canPutChest;
@@ -81,7 +81,7 @@ public class RoadManager : MonoBehaviour
     public void reset()
     {
         coinCount = 0;
-        skilCount = 0;
+        skillCount = 0;
         canPutTreasure = true;
         canPutChest = true;
 
@@ -501,10 +501,10 @@ public class RoadManager : MonoBehaviour
     {
         // A skill pickup appears once the skill counter reaches 250; since it grows by 10 per
         // piece, that is every 25 pieces.
-        if (skilCount >= 250)
+        if (skillCount >= 250)
         {
             nri.ShowSkill = true;
-            skilCount = 0;
+            skillCount = 0;
         }
 
         // Coins show on 2 pieces out of every 8 (counts 6 and 7 modulo 8).
@@ -524,7 +524,7 @@ public class RoadManager : MonoBehaviour
         }
 
         m_step += 10;
-        skilCount += 10;
+        skillCount += 10;
 
         coinCount++;
     }

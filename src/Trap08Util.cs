@@ -26,10 +26,10 @@ public class Trap08Util : MonoBehaviour {
     //是否是高空撞
     if(UnityEngine.Random.Range(0, 100) < 50)
     {
-        var triger08 = trap.GetComponentInChildren<Trap08Trigger>(true);
-        if(triger08 != null)
+        var trigger = trap.GetComponentInChildren<Trap08Trigger>(true);
+        if(trigger != null)
         {
-            triger08.SetHigh(true);
+            trigger.SetHigh(true);
             // Raised by five units only when the trigger was found, so height and the dodge rule
             // stay in step.
             trap.transform.position += Vector3.up * 5;

@@ -4,14 +4,14 @@ public class uvRoate : MonoBehaviour {
 
 	public static uvRoate uvroate;
 	
-	private float nowFram;
-	private float time1;
+	private float nowFrame;
+	private float stepTime;
 	
 	/// <summary>
 	/// Animates sphere textures by stepping the UV offset one seventieth every 0.1 seconds,
 	/// vertically for Sphere003 and horizontally for Sphere004.
 	/// </summary>
-	private float totalFrams = 70;
+	private float totalFrames = 70;
 	
 	void Start () {
 		uvroate = this;
@@ -22,24 +22,24 @@ public class uvRoate : MonoBehaviour {
 		
 		if(this.gameObject.name == "Sphere003")
 		{
-			time1 += Time.deltaTime;
-			if(time1 >= 0.1)
+			stepTime += Time.deltaTime;
+			if(stepTime >= 0.1)
 			{
 				// Offset grows without wrapping, so after 70 steps, about 7 seconds, it passes 1
 				// and relies on texture repeat.
-				gameObject.renderer.material.SetTextureOffset("_MainTex",new Vector2(0,1/totalFrams*nowFram));
-				nowFram++;
-				time1 = 0;
+				gameObject.renderer.material.SetTextureOffset("_MainTex",new Vector2(0,1/totalFrames*nowFrame));
+				nowFrame++;
+				stepTime = 0;
 			}
 		}
 		else if(this.gameObject.name == "Sphere004")
 		{
-			time1 += Time.deltaTime;
-			if(time1 >= 0.1)
+			stepTime += Time.deltaTime;
+			if(stepTime >= 0.1)
 			{
-				gameObject.renderer.material.SetTextureOffset("_MainTex",new Vector2(1/totalFrams*nowFram,0));
-				nowFram++;
-				time1 = 0;
+				gameObject.renderer.material.SetTextureOffset("_MainTex",new Vector2(1/totalFrames*nowFrame,0));
+				nowFrame++;
+				stepTime = 0;
 			}
 			
 		}
