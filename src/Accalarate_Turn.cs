@@ -12,12 +12,11 @@ public class Accalarate_Turn : MonoBehaviour {
 		if (Player.self.accelerationLastTime <= 0) {
 			return;
 		}
-		float side_pos = 0;
 		// Both values are local positions, so the sign is meaningful only when side and this
 		// object share a parent.
-		side_pos = side.localPosition.x - transform.localPosition.x;
+		float sideOffset = side.localPosition.x - transform.localPosition.x;
 		// Zero or positive offset gives Gesture.left; negative gives Gesture.right.
-		if (side_pos >= 0) {
+		if (sideOffset >= 0) {
 				Player.self.SetGestureId (Gesture.left);
 		} else {
 				Player.self.SetGestureId (Gesture.right);

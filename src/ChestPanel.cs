@@ -78,7 +78,7 @@ public class ChestPanel : MonoBehaviour {
     for (int i = 0; i < contents.Count; ++i) {
       totalProbabilities += contents[i].probability;
     }
-    float probability = Random.Range(0f, (float)totalProbabilities);
+    float probability = Random.Range(0f, totalProbabilities);
     // If the draw lands exactly on the total, no entry matches and index 0 is used.
     int rewardIdx = 0;
     for (int i = 0; i < contents.Count; ++i) {

@@ -15,29 +15,22 @@ public class GameOverScene : MonoBehaviour {
 	public void OnEnable()
 	{
 		
-		bool flag = true;
-		int high;
+		bool inserted = false;
 		for (int i = 0; i <5; i ++) {
-			string j = i.ToString();
-			if (!flag) {
+			if (inserted) {
 				break;
 			}else{
 				// Strict comparison, so a score equal to a stored entry is not inserted above it.
-				if (PlayerPrefs.GetInt ("highScore"+j, 0) < (int)Player.self.attribute.CurScore) {
-					high = (int)Player.self.attribute.CurScore;
+				if (PlayerPrefs.GetInt ("highScore"+i, 0) < (int)Player.self.attribute.CurScore) {
 					// Shifts entries down starting from the bottom, so each one is copied before
 					// it is overwritten; the old fifth entry is dropped. With 50,40,30,20,10 and a
 					// score of 35, the table becomes 50,40,35,30,20.
 					for (int k = 4; k > i; k -- ){
-						int h = k-1;
-						string low = k.ToString();
-						string m = h.ToString();
-						int p = PlayerPrefs.GetInt ("highScore"+m, 0);
-						PlayerPrefs.SetInt("highScore"+low,p);
+						PlayerPrefs.SetInt("highScore"+k,PlayerPrefs.GetInt ("highScore"+(k-1), 0));
 					}
-					PlayerPrefs.SetInt("highScore"+j,high);
+					PlayerPrefs.SetInt("highScore"+i,(int)Player.self.attribute.CurScore);
 					// Stops after the first insertion, so the score appears only once.
-					flag = false;
+					inserted = true;
 				}
 				
 			}
